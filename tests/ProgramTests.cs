@@ -36,6 +36,7 @@ namespace DevuvuzelatorUI.Tests
             Directory.CreateDirectory(Home);
             Assert.Equal("1", StartWithSwitch(Home, "/enabledebug"));
             Assert.Equal("0", StartWithSwitch(Home, "/disabledebug"));
+            Directory.Delete(Home, true);
         }
 
         [Fact]
@@ -48,6 +49,7 @@ namespace DevuvuzelatorUI.Tests
             MemoryStream Embedded = new MemoryStream();
             Program.GetManifestResourceStream("DevuvuzelatorUI.Devuvuzelator.dll").CopyTo(Embedded);
             Assert.Equal(Embedded.ToArray(), File.ReadAllBytes(OutputFile));
+            File.Delete(OutputFile);
 
             Assert.False((bool)Extract.Invoke(null, new object[] { Path.Combine(OutputFile, "missing", "Devuvuzelator.dll") }));
         }
