@@ -79,9 +79,10 @@ namespace DevuvuzelatorUI
         //StrengthList_SelectedIndexChanged saves the strength and, the first time extra strength is picked, says what it costs
         private void StrengthList_SelectedIndexChanged(object sender, EventArgs e)
         {
-            Settings.LastStrength = StrengthList.SelectedIndex + 1;
+            Int32 Strength = StrengthList.SelectedIndex + 1;
+            Settings.LastStrength = Strength;
 
-            if (Settings.LastStrength == ExtraStrength && Settings.ShowedExtraStrengthNotification == false)
+            if (Strength == ExtraStrength && Settings.ShowedExtraStrengthNotification == false)
             {
                 MessageBox.Show(this, "Extra strength removes more of the horn noise, but it can also dull voices and " +
                                 "other sound that you want to hear.\n\nIf the sound gets too dull, pick a lower strength.",
