@@ -19,7 +19,7 @@ namespace DevuvuzelatorUI
         /// </summary>
         public static class SettingsHelp
         {
-            //⁞ Functions to help retrieve registry keys
+            // Functions to help retrieve registry keys
             public static RegistryKey GetKey(RegistryKey BaseKey, string SubKey, bool CreateIfMissing, bool WriteAccessNeeded)
             {
                 // Normalises the path before use, so ' Software\App\ ' becomes 'Software\App'; a
@@ -37,7 +37,7 @@ namespace DevuvuzelatorUI
                 return BaseKey.OpenSubKey(SubKey, (WriteAccessNeeded) ? RegistryKeyPermissionCheck.ReadWriteSubTree : RegistryKeyPermissionCheck.Default);
             }
 
-            //⁞ Functions to help manage registry keys
+            // Functions to help manage registry keys
             private static void DeleteValue(string SubKey, string ValueName, RegistryKey BaseKey)
             {
                 // The key is opened for writing but never created, so deleting from a path that
@@ -85,7 +85,7 @@ namespace DevuvuzelatorUI
                 DeleteKey(SubKey, KeyName, Registry.LocalMachine);
             }
 
-            //⁞ Functions to help Save registry keys in either HKLM or HKCU
+            // Functions to help Save registry keys in either HKLM or HKCU
             public static void Save(string SubKey, string ValueName, object Value, RegistryKey BaseKey)
             {
                 // Creates the whole path when it is missing, so a first save needs no setup; null
@@ -152,7 +152,7 @@ namespace DevuvuzelatorUI
                 Save(SubKey, ValueName, Value ? 1 : 0, Registry.LocalMachine);
             }
 
-            //⁞ Functions to Load registry keys from either HKLM or HKCU
+            // Functions to Load registry keys from either HKLM or HKCU
             public static object Load(string SubKey, string ValueName, object DefaultValue, RegistryKey BaseKey)
             {
                 // Opened read-only and never created, so reading a setting that was never saved
@@ -219,7 +219,7 @@ namespace DevuvuzelatorUI
                 return 1 == (int)Load(SubKey, ValueName, DefaultValue ? 1 : 0, Registry.LocalMachine);
             }
 
-            //⁞ Additional conversion functions to save an integer list
+            // Additional conversion functions to save an integer list
             private static byte[] IntArrayToByteArray(int[] ArrayConvert)
             {
                 // Four bytes per int, so 3 ints give 12 bytes.
@@ -231,7 +231,7 @@ namespace DevuvuzelatorUI
                 return returnBytes;
             }
 
-            //⁞ Additional conversion functions to save an integer list
+            // Additional conversion functions to save an integer list
             private static int[] ByteArrayToIntArray(byte[] ArrayConvert)
             {
                 int byteLength = ArrayConvert.Length;
